@@ -1,0 +1,114 @@
+using System;
+using System.Windows.Forms;
+using System.Drawing;
+using System.Drawing.Imaging;
+
+
+namespace MisaLin
+{
+    public class ImageButton : System.Windows.Forms.Control
+    {
+        public Image Image
+        {
+            get
+            {
+return image;
+            }
+            set
+            {
+image=value;
+this.Size=image.Size;
+            }
+        }
+
+        private System.Drawing.Image image;
+        private bool bPushed;
+        private System.Drawing.Bitmap m_bmpOffscreen;
+
+        public ImageButton()
+        {
+            bPushed = false;
+            this.Size = new System.Drawing.Size(21, 21);
+        }
+
+        public void PerformClick()
+        {
+            base.OnClick(new System.EventArgs());
+        }
+
+
+
+        protected override void OnPaint(System.Windows.Forms.PaintEventArgs e)
+        {
+            if (!this.Enabled) return;
+
+            if (m_bmpOffscreen == null)
+                m_bmpOffscreen = new System.Drawing.Bitmap(ClientSize.Width, ClientSize.Height);
+
+            Graphics g = Graphics.FromImage(m_bmpOffscreen);
+            g.Clear(BackColor);
+
+            SolidBrush backGroundBrush;
+
+            if (bPushed) backGroundBrush = new SolidBrush(Color.LightGray);
+            else backGroundBrush = new SolidBrush(Parent.BackColor);
+
+            if (image != null)
+            {
+                int leftImage = (this.Width - image.Width) / 2;
+                int topImage = (this.Height - image.Height) / 2;
+
+                Rectangle rect;
+                if (!bPushed) rect = new Rectangle(0, 0, Width, Height);
+                else rect = new Rectangle(1, 1, Width - 2, Height - 2);
+
+                ImageAttributes attr = new ImageAttributes();
+                attr.SetColorKey(BackgroundImageColor(image), BackgroundImageColor(image));
+                g.DrawImage(image, rect, 0, 0, image.Width, image.Height, GraphicsUnit.Pixel, attr);
+            }
+
+            if (bPushed)
+            {
+                Rectangle rect = ClientRectangle;
+                rect.Width -= 1;
+                rect.Height -= 1;
+                g.DrawRectangle(new Pen(Color.Black), rect);
+            }
+
+            e.Graphics.DrawImage(m_bmpOffscreen, 0, 0);
+
+            base.OnPaint(e);
+
+        }
+        protected override void OnPaintBackground(System.Windows.Forms.PaintEventArgs e)
+        {
+            if (!this.Enabled) base.OnPaintBackground(e);
+        }
+
+
+
+
+        protected override void OnEnabledChanged(EventArgs e)
+        {
+            base.Refresh();
+        }
+
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            bPushed = true;
+            this.Invalidate();
+        }
+
+        protected override void OnMouseUp(MouseEventArgs e)
+        {
+            bPushed = false;
+            this.Invalidate();
+        }
+
+        private Color BackgroundImageColor(Image image)
+        {
+            Bitmap inputImage = new Bitmap(image);
+            return inputImage.GetPixel(0, 0);
+        }
+    }
+}

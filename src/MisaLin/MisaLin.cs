@@ -1,0 +1,18 @@
+using System;
+using System.Windows.Forms;
+using MisaLin;
+
+namespace MisaLin
+{
+    static class Program
+    {
+        /// <summary>
+        /// 应用程序的主入口点。
+        /// </summary>
+        [MTAThread]
+        static void Main()
+        {
+            Application.Run(new FormMain());
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace MisaLin
+{
+	public struct SlideDetector
+	{
+		public int iLastX;
+		public int iLastY;
+		public bool bTapped;
+		public int iDirection;
+	}
+
+}

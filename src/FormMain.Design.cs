@@ -240,6 +240,7 @@ namespace MisaLin
             this.Menu = this.mainMenu1;
             this.Name = "FormMain";
             this.Text = "RC Camera";
+            this.Load += new System.EventHandler(this.FormMain_Resize);
             this.Resize += new System.EventHandler(this.FormMain_Resize);
             this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.FormMain_KeyDown);
             this.ResumeLayout(false);

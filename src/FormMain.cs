@@ -98,7 +98,7 @@ public partial class FormMain : Form
 
     private void PTZcontrolsSetVisible()
     {
-        bool bIsfs = (this.WindowState == FormWindowState.Maximized);
+        bool bIsfs = (this.Menu == null);
 
         ibDown.Visible = !bIsfs && ibDown.Enabled;
         ibLeft.Visible = !bIsfs && ibLeft.Enabled;
@@ -175,8 +175,7 @@ public partial class FormMain : Form
     {
         if (!bInAction)
         {
-            timer1.Interval = GlobalArea.aCameras[cbSource.SelectedIndex].RefreshInterval*1000;
-            if (timer1.Interval==0) timer1.Interval = 100;
+            timer1.Interval = Math.Max(GlobalArea.aCameras[cbSource.SelectedIndex].RefreshInterval*1000, 100);
 
             pBox.Image = null;
             if (lbWarn.Visible) lbWarn.Visible = false;
@@ -305,7 +304,7 @@ public partial class FormMain : Form
     {
         if (pBox.Image == null) return;
 
-        bool bWindowed = this.WindowState == FormWindowState.Normal;
+        bool bWindowed = this.Menu != null;
 
         if (bWindowed) //Maximized
         {
@@ -347,7 +346,7 @@ public partial class FormMain : Form
 
     private void pBoxPositions()
     {
-        bool bfs = this.WindowState == FormWindowState.Maximized;
+        bool bfs = this.Menu == null;
 
         int w = this.Width;
         int iInfoHeight = GlobalArea.HideInfo ? 0 : 
@@ -501,7 +500,7 @@ public partial class FormMain : Form
         {
             string sName = GlobalArea.aCameras[cbSource.SelectedIndex].Name+"_"+
                 tLastResponseTime.ToString("yyyyMMdd_HHmmss")+".jpg";
-            sName = GlobalArea.SnapshotSavePath+"\\"+sName;
+            sName = GlobalArea.SnapshotSavePath+Path.DirectorySeparatorChar+sName;
             try
             {
                 pBox.Image.Save(sName, ImageFormat.Jpeg);                

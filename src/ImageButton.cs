@@ -88,6 +88,11 @@ this.Size=image.Size;
 
 
 
+        protected override bool IsInputKey(Keys keyData)
+        {
+            return (keyData >= Keys.Left && keyData <= Keys.Down); // the arrows go on to the form's KeyDown
+        }
+
         protected override void OnEnabledChanged(EventArgs e)
         {
             base.Refresh();

@@ -17,7 +17,7 @@ namespace MisaLin
                 {
                     try
                     {
-                        _SnapshotSavePath = Envir.GetSysFolder(CSIDL.MYPICTURES);
+                        _SnapshotSavePath = Envir.GetSysFolder(Envir._MYPICTURES);
                     }
                     catch
                     {
@@ -49,7 +49,7 @@ namespace MisaLin
             char[] letters = m.ToCharArray();
             int a;
             int o = i ^ 0xa5;
-            m = o.ToString("#") + ":";
+            m = o.ToString() + ":";
             for (a = 0; a < letters.Length; a++)
             {
                 i++;
@@ -135,7 +135,7 @@ namespace MisaLin
             _CamProfilesDefPath = myUri2_.LocalPath;
 
             _CamProfilesPath = Assembly.GetExecutingAssembly().GetName().CodeBase;
-            _CamProfilesPath = Path.GetDirectoryName(_CamProfilesPath) + Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(_CamProfilesPath) + "_CamProfiles.xml";
+            _CamProfilesPath = Path.ChangeExtension(_CamProfilesPath, null) + "_CamProfiles.xml";
             // Workaround to handle space in the MyPath
             Uri myUri3_ = new Uri(_CamProfilesPath);
             _CamProfilesPath = myUri3_.LocalPath;

@@ -16,7 +16,6 @@ public partial class FormSett : Form
         InitializeComponent();
 
         aCameras = (CameraItem[])GlobalArea.aCameras.Clone();
-        for (int i = 0; i < aCameras.Length; i++) aCameras[i].TypeIndex = -1;
         aCamProfiles = GlobalArea.LoadCamProfiles(true, ref aCameras);
 
         foreach (CamProfileItem cp in aCamProfiles)

@@ -6,7 +6,6 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
-using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using NUnit.Framework;
 using MisaLin;
@@ -143,23 +142,24 @@ namespace RCCameraTests
         [Test]
         public void ButtonKeyAndDragMoveTheCamera()
         {
+            int iUp = Requests("move=up"), iRight = Requests("move=right"), iLeft = Requests("move=left");
             Start(Stub(AXIS_PTZ, "secret", 60));
             Bitmap bmpBefore = Picture();
 
             Field<ImageButton>(fMain, "ibUp").PerformClick();
-            Assert.AreEqual(1, Requests("move=up"));
+            Assert.AreEqual(iUp + 1, Requests("move=up"));
             Assert.IsTrue(Moved(bmpBefore, Picture()));
 
             bmpBefore = Picture();
             PressKey(Keys.Right);
-            Assert.AreEqual(1, Requests("move=right"));
+            Assert.AreEqual(iRight + 1, Requests("move=right"));
             Assert.IsTrue(Moved(bmpBefore, Picture()));
 
             bmpBefore = Picture();
             PictureBox pBox = Field<PictureBox>(fMain, "pBox");
             Invoke(pBox, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 10, 50, 0));
             Invoke(pBox, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 90, 60, 0));
-            Assert.AreEqual(1, Requests("move=left"));
+            Assert.AreEqual(iLeft + 1, Requests("move=left"));
             Assert.IsTrue(Moved(bmpBefore, Picture()));
         }
 
@@ -180,7 +180,6 @@ namespace RCCameraTests
             Click(fMain, "menuFScreen");
             Assert.IsNotNull(fMain.Menu);
             Invoke(fMain, "OnResize", EventArgs.Empty); // as the window manager restores it
-
             Assert.Greater(Picture().Width, Picture().Height);
         }
 

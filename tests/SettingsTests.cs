@@ -127,8 +127,8 @@ namespace RCCameraTests
         [Test]
         public void OnlyUnusedUserProfilesAreDeleted()
         {
-            WriteSettings("", new string[] { Profile(100, "Used", false, "/a", false, ""), Profile(101, "Unused", false, "/b", false, "") },
-                Camera("First", 100, 80, "a", "b", 20));
+            WriteSettings("", new string[] { Profile(100, "Unused", false, "/a", false, ""), Profile(101, "Used", false, "/b", false, "") },
+                Camera("First", 101, 80, "a", "b", 20));
             OpenMain();
             int iBuiltIn = -1, iUsed = -1, iUnused = -1;
             string sRefusal = null;
@@ -140,7 +140,7 @@ namespace RCCameraTests
                 cbProfiles.SelectedIndex = 0;
                 Click(fSett, "menuDel");
                 iBuiltIn = cbProfiles.Items.Count;
-                cbProfiles.SelectedIndex = 4;
+                cbProfiles.SelectedIndex = 5;
                 OnDialog(delegate(Form fBox)
                 {
                     sRefusal = BoxText(fBox);
@@ -148,7 +148,7 @@ namespace RCCameraTests
                 });
                 Click(fSett, "menuDel");
                 iUsed = cbProfiles.Items.Count;
-                cbProfiles.SelectedIndex = 5;
+                cbProfiles.SelectedIndex = 4;
                 Click(fSett, "menuDel");
                 iUnused = cbProfiles.Items.Count;
                 Click(fSett, "menuOK");

@@ -17,7 +17,7 @@ return image;
             set
             {
 image=value;
-this.Size=image.Size;
+if (image != null) this.Size=image.Size;
             }
         }
 
@@ -42,8 +42,11 @@ this.Size=image.Size;
         {
             if (!this.Enabled) return;
 
-            if (m_bmpOffscreen == null)
+            if (m_bmpOffscreen == null || m_bmpOffscreen.Size != ClientSize)
+            {
+                if (m_bmpOffscreen != null) m_bmpOffscreen.Dispose();
                 m_bmpOffscreen = new System.Drawing.Bitmap(ClientSize.Width, ClientSize.Height);
+            }
 
             Graphics g = Graphics.FromImage(m_bmpOffscreen);
             g.Clear(BackColor);
@@ -65,6 +68,7 @@ this.Size=image.Size;
                 ImageAttributes attr = new ImageAttributes();
                 attr.SetColorKey(BackgroundImageColor(image), BackgroundImageColor(image));
                 g.DrawImage(image, rect, 0, 0, image.Width, image.Height, GraphicsUnit.Pixel, attr);
+                attr.Dispose();
             }
 
             if (bPushed)
@@ -72,10 +76,12 @@ this.Size=image.Size;
                 Rectangle rect = ClientRectangle;
                 rect.Width -= 1;
                 rect.Height -= 1;
-                g.DrawRectangle(new Pen(Color.Black), rect);
+                g.DrawRectangle(Pens.Black, rect);
             }
 
             e.Graphics.DrawImage(m_bmpOffscreen, 0, 0);
+            g.Dispose();
+            backGroundBrush.Dispose();
 
             base.OnPaint(e);
 
@@ -112,8 +118,8 @@ this.Size=image.Size;
 
         private Color BackgroundImageColor(Image image)
         {
-            Bitmap inputImage = new Bitmap(image);
-            return inputImage.GetPixel(0, 0);
+            using (Bitmap inputImage = new Bitmap(image))
+                return inputImage.GetPixel(0, 0);
         }
     }
 }

@@ -164,6 +164,34 @@ namespace RCCameraTests
         }
 
         [Test]
+        public void ButtonDrawsALargerImageWholeAndTakesNone()
+        {
+            Start(Stub(AXIS_PTZ, "secret", 60));
+            ImageButton ibHome = Field<ImageButton>(fMain, "ibHome");
+            Bitmap bmpShown = new Bitmap(30, 30);
+            using (Graphics g = Graphics.FromImage(bmpShown)) Invoke(ibHome, "OnPaint", new PaintEventArgs(g, ibHome.ClientRectangle));
+            Bitmap bmpLarger = new Bitmap(30, 30);
+            using (Graphics g = Graphics.FromImage(bmpLarger)) g.Clear(Color.Red);
+            bmpLarger.SetPixel(0, 0, Color.White); // the colour that is drawn transparent
+
+            ibHome.Image = bmpLarger;
+            using (Graphics g = Graphics.FromImage(bmpShown)) Invoke(ibHome, "OnPaint", new PaintEventArgs(g, ibHome.ClientRectangle));
+            Assert.AreEqual(Color.Red.ToArgb(), bmpShown.GetPixel(25, 25).ToArgb());
+
+            Process pSelf = Process.GetCurrentProcess();
+            long lBefore = pSelf.WorkingSet64;
+            for (int i = 0; i < 2000; i++)
+            {
+                using (Graphics g = Graphics.FromImage(bmpShown)) Invoke(ibHome, "OnPaint", new PaintEventArgs(g, ibHome.ClientRectangle));
+            }
+            pSelf.Refresh();
+            Assert.Less(pSelf.WorkingSet64 - lBefore, 8 << 20); // a paint keeps nothing
+
+            ibHome.Image = null; // clears it
+            Assert.IsNull(ibHome.Image);
+        }
+
+        [Test]
         public void FullScreenTurnsThePictureOnATallScreen()
         {
             Start(Stub(AXIS_PTZ, "secret", 60));

@@ -66,7 +66,8 @@ if (image != null) this.Size=image.Size;
                 else rect = new Rectangle(1, 1, Width - 2, Height - 2);
 
                 ImageAttributes attr = new ImageAttributes();
-                attr.SetColorKey(BackgroundImageColor(image), BackgroundImageColor(image));
+                Color cKey = BackgroundImageColor(image);
+                attr.SetColorKey(cKey, cKey);
                 g.DrawImage(image, rect, 0, 0, image.Width, image.Height, GraphicsUnit.Pixel, attr);
                 attr.Dispose();
             }

@@ -48,7 +48,7 @@ namespace MisaLin
             string m = stext.PadRight(11, '\t');
             char[] letters = m.ToCharArray();
             int a;
-            int o = i ^ 0xa5;
+            int o = i ^ _key;
             m = o.ToString() + ":";
             for (a = 0; a < letters.Length; a++)
             {
@@ -66,7 +66,7 @@ namespace MisaLin
             int i;
             try
             {
-                i = System.Int32.Parse(p[0]) ^ 0xa5;
+                i = System.Int32.Parse(p[0]) ^ _key;
             }
             catch
             {
@@ -126,19 +126,16 @@ namespace MisaLin
         {
             _SettingsPath = System.IO.Path.ChangeExtension(Assembly.GetExecutingAssembly().GetName().CodeBase, "xml");
             // Workaround to handle space in the MyPath
-            Uri myUri_ = new Uri(_SettingsPath);
-            _SettingsPath = myUri_.LocalPath;
+            _SettingsPath = new Uri(_SettingsPath).LocalPath;
 
             _CamProfilesDefPath = System.IO.Path.ChangeExtension(Assembly.GetExecutingAssembly().GetName().CodeBase, "pfl");
             // Workaround to handle space in the MyPath
-            Uri myUri2_ = new Uri(_CamProfilesDefPath);
-            _CamProfilesDefPath = myUri2_.LocalPath;
+            _CamProfilesDefPath = new Uri(_CamProfilesDefPath).LocalPath;
 
             _CamProfilesPath = Assembly.GetExecutingAssembly().GetName().CodeBase;
             _CamProfilesPath = Path.ChangeExtension(_CamProfilesPath, null) + "_CamProfiles.xml";
             // Workaround to handle space in the MyPath
-            Uri myUri3_ = new Uri(_CamProfilesPath);
-            _CamProfilesPath = myUri3_.LocalPath;
+            _CamProfilesPath = new Uri(_CamProfilesPath).LocalPath;
         }
 
         private static void _SaveCamProfilesToFile(CamProfileItem[] aCamProf, int iStart, int iEnd, string sFilePath)
@@ -153,7 +150,7 @@ namespace MisaLin
             {
                 xmlwriter.WriteStartElement("CamProfile");
 
-                xmlwriter.WriteStartAttribute("ID"); xmlwriter.WriteString(((int)aCamProf[i].Type).ToString());
+                xmlwriter.WriteStartAttribute("ID"); xmlwriter.WriteString(aCamProf[i].Type.ToString());
                 xmlwriter.WriteStartAttribute("Name"); xmlwriter.WriteString(aCamProf[i].Name);
                 xmlwriter.WriteStartAttribute("UseHTTP10"); xmlwriter.WriteString(aCamProf[i].bUseHTTP10.ToString());
 
@@ -492,7 +489,7 @@ namespace MisaLin
                                 xmlReader.Read();
                                 try
                                 {
-                                    _SnapshotSavePath = xmlReader.Value.ToString();
+                                    _SnapshotSavePath = xmlReader.Value;
                                     if (!System.IO.Directory.Exists(_SnapshotSavePath)) _SnapshotSavePath = string.Empty;
                                 }
                                 catch { }

@@ -51,16 +51,8 @@ if (image != null) this.Size=image.Size;
             Graphics g = Graphics.FromImage(m_bmpOffscreen);
             g.Clear(BackColor);
 
-            SolidBrush backGroundBrush;
-
-            if (bPushed) backGroundBrush = new SolidBrush(Color.LightGray);
-            else backGroundBrush = new SolidBrush(Parent.BackColor);
-
             if (image != null)
             {
-                int leftImage = (this.Width - image.Width) / 2;
-                int topImage = (this.Height - image.Height) / 2;
-
                 Rectangle rect;
                 if (!bPushed) rect = new Rectangle(0, 0, Width, Height);
                 else rect = new Rectangle(1, 1, Width - 2, Height - 2);
@@ -82,7 +74,6 @@ if (image != null) this.Size=image.Size;
 
             e.Graphics.DrawImage(m_bmpOffscreen, 0, 0);
             g.Dispose();
-            backGroundBrush.Dispose();
 
             base.OnPaint(e);
 

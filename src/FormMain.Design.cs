@@ -25,7 +25,7 @@ namespace MisaLin
         private System.Windows.Forms.MenuItem menuItem3;
         private System.Windows.Forms.MenuItem menuItem4;
         private System.Windows.Forms.MenuItem menuCtAction;
-        private System.Windows.Forms.MenuItem menuItem2;
+        private System.Windows.Forms.MenuItem menuCtExit;
         private System.Windows.Forms.MenuItem menuCtShot;
 
         protected override void Dispose(bool disposing)
@@ -62,7 +62,7 @@ namespace MisaLin
             this.menuCtFScreen = new System.Windows.Forms.MenuItem();
             this.menuCtShot = new System.Windows.Forms.MenuItem();
             this.menuItem4 = new System.Windows.Forms.MenuItem();
-            this.menuItem2 = new System.Windows.Forms.MenuItem();
+            this.menuCtExit = new System.Windows.Forms.MenuItem();
             this.SuspendLayout();
             // 
             // mainMenu1
@@ -187,7 +187,7 @@ namespace MisaLin
             this.contextMenuMain.MenuItems.Add(this.menuCtFScreen);
             this.contextMenuMain.MenuItems.Add(this.menuCtShot);
             this.contextMenuMain.MenuItems.Add(this.menuItem4);
-            this.contextMenuMain.MenuItems.Add(this.menuItem2);
+            this.contextMenuMain.MenuItems.Add(this.menuCtExit);
             // 
             // menuCtAction
             // 
@@ -220,10 +220,10 @@ namespace MisaLin
             // 
             this.menuItem4.Text = "-";
             // 
-            // menuItem2
+            // menuCtExit
             // 
-            this.menuItem2.Text = "Exit";
-            this.menuItem2.Click += new System.EventHandler(this.menuExit_Click);
+            this.menuCtExit.Text = "Exit";
+            this.menuCtExit.Click += new System.EventHandler(this.menuExit_Click);
             // 
             // FormMain
             // 

@@ -79,7 +79,7 @@ public partial class FormMain : Form
 
         // Form controls
         InitializeComponent();
-        this.Text = "RC Camera";
+        this.Text = GlobalArea.cTitle;
         MakecbSources();
         lbInfo.Visible = false;
     } //FormMain()
@@ -359,7 +359,7 @@ public partial class FormMain : Form
         } //if
         else
         {
-            pBox.Top = (int)this.cbSource.Bottom + 10;
+            pBox.Top = this.cbSource.Bottom + 10;
         } //else
 
         int sw = w;
@@ -479,9 +479,7 @@ public partial class FormMain : Form
 
     private void menuAbout_Click(object sender, EventArgs e)
     {
-        MessageBox.Show("RC Camera"+
-                        "\nversion 2.1 FREEWARE"+
-                        "\n\n© 2009-10, Sample Author", 
+        MessageBox.Show(GlobalArea.cTitle + "\n" + GlobalArea.cCopyRight, 
                          this.menuAbout.Text, MessageBoxButtons.OK, 
                          MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
     } //menuAbout_Click
@@ -489,7 +487,7 @@ public partial class FormMain : Form
     private void menuSett_Click(object sender, EventArgs e)
     {
         Form fSett = new FormSett();
-        fSett.Text = "RC Camera " + this.menuSett.Text.ToLower().TrimEnd('.');
+        fSett.Text = GlobalArea.cTitle + " " + this.menuSett.Text.ToLower().TrimEnd('.');
         if (fSett.ShowDialog() == DialogResult.OK) MakecbSources();
         fSett.Dispose();
     } //menuSett_Click
